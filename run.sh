@@ -18,7 +18,7 @@ su postgres -c "psql -tAc \"select 1 from pg_roles where rolname='tsb'\"" | grep
 su postgres -c "psql -tAc \"select 1 from pg_database where datname='tsbreceipt'\"" | grep -q 1 \
     || su postgres -c "createdb -O tsb tsbreceipt"
 for f in schema seed; do
-    PGPASSWORD=tsb psql -q -v ON_ERROR_STOP=1 -h localhost -U tsb -d tsbreceipt -f "src/App_Data/$f.sql"
+    PGOPTIONS="-c client_min_messages=warning" PGPASSWORD=tsb psql -q -v ON_ERROR_STOP=1 -h localhost -U tsb -d tsbreceipt -f "src/App_Data/$f.sql"
 done
 
 dotnet build -nologo -v q src/tsbReceiptT.Web.csproj

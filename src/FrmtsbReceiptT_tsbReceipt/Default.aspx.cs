@@ -70,6 +70,7 @@ namespace tsbReceiptT.Web.FrmtsbReceiptT_tsbReceipt
 
         public void ReLoad()
         {
+            GridView1.Columns[3].Visible = GridView1.Columns[4].Visible = GridView1.Columns[9].Visible = GridView1.Columns[10].Visible = true;
             if (ddltsbKind.SelectedValue == "1")
             {
                 ////非統籌欄位
