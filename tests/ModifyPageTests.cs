@@ -123,6 +123,7 @@ namespace tsbReceiptT.Tests
             Open();
             Assert.Equal("請輸入繳回金額！", Operate("insert", "", "", "115/12/01", "x"));
             Assert.Equal("繳回金額須大於0！", Operate("insert", "", "0", "115/12/01", "x"));
+            Assert.Equal("繳回金額須大於0！", Operate("insert", "", "-10", "115/12/01", "x"));
             Assert.Equal("請輸入正確的日期！", Operate("insert", "", "10", "115/02/30", "x"));
             Assert.Equal("請輸入事由！", Operate("insert", "", "10", "115/12/01", " "));
             Assert.Equal("繳回總金額(30001)不得大於可繳回餘額(30000)！", Operate("insert", "", "29,701", "115/12/01", "x"));

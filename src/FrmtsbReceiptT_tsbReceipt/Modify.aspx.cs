@@ -411,7 +411,7 @@ namespace tsbReceiptT.Web.FrmtsbReceiptT_tsbReceipt
             if (string.IsNullOrWhiteSpace(txttsbReceiveMoney.Text))
                 return "請輸入繳回金額！";
             decimal _receiveMoney = DBConvert.ToDecimal(txttsbReceiveMoney.Text, Decimal.Zero);
-            if (decimal.Zero == _receiveMoney)
+            if (_receiveMoney <= decimal.Zero)
                 return "繳回金額須大於0！";
             if (!txttsbReceiveDate.Text.IsValidDateTime())
                 return "請輸入正確的日期！";
