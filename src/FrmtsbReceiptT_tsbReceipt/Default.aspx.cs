@@ -17,8 +17,6 @@ namespace tsbReceiptT.Web.FrmtsbReceiptT_tsbReceipt
 {
     public partial class Default : basePage
     {
-        IEnumerable<tsbReceiptDAO.tsbReceiptView> _tmpView;
-
         #region 網頁屬性設定
         public DefaultPageSettingViewModel PageSetting { get; set; }
         #endregion
@@ -101,7 +99,7 @@ namespace tsbReceiptT.Web.FrmtsbReceiptT_tsbReceipt
         }
 
 
-        #region Button Evever
+        #region Button Event
         /// <summary>
         /// 清除條件事件
         /// </summary>

@@ -96,7 +96,7 @@ namespace tsbReceiptT.Web.FrmtsbReceiptT_tsbReceipt
                 if (Keys != null)
                 {
                     string tsbKind = base.QueryString.GetValue<string, string>("tsbKind");
-                    List<tsbReceipt> x;
+                    List<tsbReceipt> receiptList;
                     using (tsbReceipt_SelectDAO dao = new tsbReceipt_SelectDAO())
                     {
                         ReceiptGridModel model = dao.GetItem(Keys);
@@ -116,15 +116,15 @@ namespace tsbReceiptT.Web.FrmtsbReceiptT_tsbReceipt
                             txtBalanceMoney.Text = DBConvert.ToMoney(model.PayMoney);
                         }
 
-                        x = new tsbReceiptDAO(dao).getList(model.tsbYear, model.tsbApplyNo, model.tsbApplySeq,
-                                    model.tsbDecideNo, (int)model.tsbDecideSeq,
+                        receiptList = new tsbReceiptDAO(dao).getList(model.tsbYear, model.tsbApplyNo, model.tsbApplySeq,
+                                    model.tsbDecideNo, model.tsbDecideSeq,
                                     DBConvert.ToShort(model.tsbPrePayYear, 0), model.tsbPrePayNo,
                                     DBConvert.ToShort(model.tsbPayYear, 0), model.tsbPayNo, this.Keys.tsbKind);
                     }
-                    if (0 < x.Count)
+                    if (0 < receiptList.Count)
                     {
-                        int rowCount = x.Count;
-                        lstModel = x.Select(m =>
+                        int rowCount = receiptList.Count;
+                        lstModel = receiptList.Select(m =>
                             {
                                 var model = new ReceiptModifyGridModel();
                                 model.No = (rowCount--).ToString();
@@ -186,22 +186,22 @@ namespace tsbReceiptT.Web.FrmtsbReceiptT_tsbReceipt
         /// </summary>
         protected void btnSave_Click(object sender, EventArgs e)
         {
-            List<ReceiptModifyGridModel> modelLsit = _modelListVs;
+            List<ReceiptModifyGridModel> modelList = _modelListVs;
             ReceiptGridModel dataModel = _dataModel;
             //1.檢查要異動的是否至少有一筆
-            if (modelLsit.Count == 0)
+            if (modelList.Count == 0)
             {
                 JavaScriptExt.Alert("請至少登打一筆繳回資料才可儲存！");
-                setGridView1DataSource(modelLsit);
+                setGridView1DataSource(modelList);
                 return;
             }
             //2.檢查合計總和是否大於可繳回餘額
-            decimal _insertSum = modelLsit.Sum(m => DBConvert.ToDecimal(m.tsbReceiveMoney, Decimal.Zero));
+            decimal _insertSum = modelList.Sum(m => DBConvert.ToDecimal(m.tsbReceiveMoney, Decimal.Zero));
             decimal _balanceMoney = DBConvert.ToDecimal(txtBalanceMoney.Text, Decimal.Zero);
             if (_balanceMoney < _insertSum)
             {
                 JavaScriptExt.Alert("繳回總金額(" + _insertSum + ")不得大於可繳回餘額(" + _balanceMoney + ")！");
-                setGridView1DataSource(modelLsit);
+                setGridView1DataSource(modelList);
                 return;
             }
             //3.儲存各種編輯後的資料
@@ -219,32 +219,32 @@ namespace tsbReceiptT.Web.FrmtsbReceiptT_tsbReceipt
                             List<int> dList = _deleteListVs;
                             if (0 < dList.Count)
                             {
-                                foreach (int x in dList)
+                                foreach (int delSeq in dList)
                                 {
-                                    tsbReceipt x2 = dao.getData(dataModel.tsbYear, dataModel.tsbApplyNo, dataModel.tsbApplySeq, dataModel.tsbDecideNo, (int)dataModel.tsbDecideSeq,
+                                    tsbReceipt delModel = dao.getData(dataModel.tsbYear, dataModel.tsbApplyNo, dataModel.tsbApplySeq, dataModel.tsbDecideNo, dataModel.tsbDecideSeq,
                                                     DBConvert.ToShort(dataModel.tsbPrePayYear, 0), dataModel.tsbPrePayNo,
-                                                    DBConvert.ToShort(dataModel.tsbPayYear, 0), dataModel.tsbPayNo, x, Keys.tsbKind);
+                                                    DBConvert.ToShort(dataModel.tsbPayYear, 0), dataModel.tsbPayNo, delSeq, Keys.tsbKind);
 
-                                    dao.Del(x2);
+                                    dao.Del(delModel);
                                 }
                                 dao.Save();
                             }
 
                             //b.過濾修改中要異動的資料
-                            short receiveSeq = dao.GetMaxSeq(dataModel.tsbYear, dataModel.tsbApplyNo, dataModel.tsbApplySeq, dataModel.tsbDecideNo, (int)dataModel.tsbDecideSeq,
+                            short receiveSeq = dao.GetMaxSeq(dataModel.tsbYear, dataModel.tsbApplyNo, dataModel.tsbApplySeq, dataModel.tsbDecideNo, dataModel.tsbDecideSeq,
                                                     DBConvert.ToShort(dataModel.tsbPrePayYear, 0), dataModel.tsbPrePayNo,
                                                     DBConvert.ToShort(dataModel.tsbPayYear, 0), dataModel.tsbPayNo);
 
-                            foreach (ReceiptModifyGridModel x1 in modelLsit)
+                            foreach (ReceiptModifyGridModel item in modelList)
                             {
                                 tsbReceipt PMODel = null;
                                 //oldStatus=old代表編輯前已存在的資料
-                                if ("old".Equals(x1.OldStatus))
+                                if ("old".Equals(item.OldStatus))
                                 {
                                     continue;
                                 }
 
-                                if ("new".Equals(x1.OldStatus))
+                                if ("new".Equals(item.OldStatus))
                                 {
                                     //newStatus=new代表編輯新增的資料
                                     PMODel = new tsbReceipt();
@@ -263,21 +263,21 @@ namespace tsbReceiptT.Web.FrmtsbReceiptT_tsbReceipt
                                     PMODel.tsbKind = Keys.tsbKind;
                                 }
 
-                                if ("modify".Equals(x1.OldStatus))
+                                if ("modify".Equals(item.OldStatus))
                                 {
-                                    PMODel = dao.getData(dataModel.tsbYear, dataModel.tsbApplyNo, dataModel.tsbApplySeq, dataModel.tsbDecideNo, (int)dataModel.tsbDecideSeq,
+                                    PMODel = dao.getData(dataModel.tsbYear, dataModel.tsbApplyNo, dataModel.tsbApplySeq, dataModel.tsbDecideNo, dataModel.tsbDecideSeq,
                                                     DBConvert.ToShort(dataModel.tsbPrePayYear, 0), dataModel.tsbPrePayNo,
-                                                    DBConvert.ToShort(dataModel.tsbPayYear, 0), dataModel.tsbPayNo, DBConvert.ToInt(x1.tsbReceiveSeq, 0), Keys.tsbKind);
+                                                    DBConvert.ToShort(dataModel.tsbPayYear, 0), dataModel.tsbPayNo, DBConvert.ToInt(item.tsbReceiveSeq, 0), Keys.tsbKind);
                                 }
 
                                 PMODel.tsbModifyDTime = DateTime.Now;
                                 PMODel.tsbModifyUser = UserName;
-                                PMODel.tsbReceiveMoney = DBConvert.ToDecimal(x1.tsbReceiveMoney, Decimal.Zero);
-                                PMODel.tsbReceiveDate = DBConvert.ToDate(x1.tsbReceiveDate);
-                                PMODel.tsbMemo = x1.tsbMemo;
-                                PMODel.tsbGroupNo = x1.tsbGroupNo;
-                                PMODel.tsbPayBackNo = x1.tsbPayBackNo;
-                                if ("new".Equals(x1.OldStatus))
+                                PMODel.tsbReceiveMoney = DBConvert.ToDecimal(item.tsbReceiveMoney, Decimal.Zero);
+                                PMODel.tsbReceiveDate = DBConvert.ToDate(item.tsbReceiveDate);
+                                PMODel.tsbMemo = item.tsbMemo;
+                                PMODel.tsbGroupNo = item.tsbGroupNo;
+                                PMODel.tsbPayBackNo = item.tsbPayBackNo;
+                                if ("new".Equals(item.OldStatus))
                                     dao.Add(PMODel);
 
                             }
@@ -305,7 +305,7 @@ namespace tsbReceiptT.Web.FrmtsbReceiptT_tsbReceipt
             }
             else
             {
-                setGridView1DataSource(modelLsit);
+                setGridView1DataSource(modelList);
                 JavaScriptExt.Alert(Msg);
             }
         }
@@ -324,11 +324,11 @@ namespace tsbReceiptT.Web.FrmtsbReceiptT_tsbReceipt
                     using (tsbReceiptDAO dao = new tsbReceiptDAO())
                     {
                         ReceiptGridModel DataModel = _dataModel;
-                        List<tsbReceipt> x = dao.getList(DataModel.tsbYear, DataModel.tsbApplyNo, DataModel.tsbApplySeq, DataModel.tsbDecideNo, (int)DataModel.tsbDecideSeq,
+                        List<tsbReceipt> receiptList = dao.getList(DataModel.tsbYear, DataModel.tsbApplyNo, DataModel.tsbApplySeq, DataModel.tsbDecideNo, DataModel.tsbDecideSeq,
                                             DBConvert.ToShort(DataModel.tsbPrePayYear, 0), DataModel.tsbPrePayNo,
                                             DBConvert.ToShort(DataModel.tsbPayYear, 0), DataModel.tsbPayNo, Keys.tsbKind);
 
-                        foreach (tsbReceipt m in x)
+                        foreach (tsbReceipt m in receiptList)
                             dao.Del(m);
 
                         dao.Save();
@@ -419,7 +419,6 @@ namespace tsbReceiptT.Web.FrmtsbReceiptT_tsbReceipt
                 return "請輸入事由！";
 
             //檢查是否超過可繳回餘額
-            string RetMsg = "";
             decimal _insertSum = _modelList.Sum(m => DBConvert.ToDecimal(m.tsbReceiveMoney, Decimal.Zero));
             decimal _balanceMoney = DBConvert.ToDecimal(txtBalanceMoney.Text, Decimal.Zero);
             if ("insert".Equals(hdfOperation.Value))
