@@ -4,7 +4,7 @@ using Xunit;
 namespace tsbReceiptT.Tests
 {
     /// <summary>
-    /// 列表頁的作業(L1~L5)
+    /// 列表頁的作業
     /// </summary>
     public class ListPageTests
     {
@@ -14,7 +14,7 @@ namespace tsbReceiptT.Tests
         }
 
         [Fact]
-        public void L1_EntryNeedsMenuRight()
+        public void EntryNeedsMenuRight()
         {
             Assert.Contains("id=\"GridView1\"", new Site(1).Page);
             Site denied = new Site(3);
@@ -23,7 +23,7 @@ namespace tsbReceiptT.Tests
         }
 
         [Fact]
-        public void L2_FirstLoadFillsListsAndFirstPage()
+        public void FirstLoadFillsListsAndFirstPage()
         {
             Site site = new Site(1);
             Assert.Contains("<option value=\"P02\">P02 社區照顧計畫</option>", site.Page);
@@ -35,7 +35,7 @@ namespace tsbReceiptT.Tests
         }
 
         [Fact]
-        public void L3_SearchAndPaging()
+        public void SearchAndPaging()
         {
             Site site = new Site(1);
             site.Post("hdfPageIndex", "1", "btnPage", "查詢");
@@ -56,7 +56,7 @@ namespace tsbReceiptT.Tests
         }
 
         [Fact]
-        public void L4_ClearPutsSearchBack()
+        public void ClearPutsSearchBack()
         {
             Site site = new Site(2, "B02");
             site.Post("txttsbPayeeName", "x", "ddltsbKind", "2", "btnSearchClear", "清除");
@@ -66,7 +66,7 @@ namespace tsbReceiptT.Tests
         }
 
         [Fact]
-        public void L5_RowOpensEditPage()
+        public void RowOpensEditPage()
         {
             Site site = new Site(1);
             string link = site.RowLink("A0002");

@@ -6,7 +6,7 @@ using Xunit;
 namespace tsbReceiptT.Tests
 {
     /// <summary>
-    /// 編輯頁的作業(M1~M7)，寫入的作業用A0003(預撥餘額30,000)，先放入兩筆繳回(100、200)，結束時刪除
+    /// 編輯頁的作業，寫入的作業用A0003(預撥餘額30,000)，先放入兩筆繳回(100、200)，結束時刪除
     /// </summary>
     public class ModifyPageTests : IDisposable
     {
@@ -42,7 +42,7 @@ namespace tsbReceiptT.Tests
         }
 
         [Fact]
-        public void M1_EntryNeedsMenuRight()
+        public void EntryNeedsMenuRight()
         {
             Site denied = new Site(3);
             denied.Get(_site.RowLink("A0003"));
@@ -51,7 +51,7 @@ namespace tsbReceiptT.Tests
         }
 
         [Fact]
-        public void M2_LoadShowsRowBalanceAndLines()
+        public void LoadShowsRowBalanceAndLines()
         {
             Open();
             Assert.Equal("受款人3", _site.Fields()["txttsbPayeeName"]);
@@ -68,7 +68,7 @@ namespace tsbReceiptT.Tests
         }
 
         [Fact]
-        public void M3_AddLine()
+        public void AddLine()
         {
             Open();
             Assert.Null(Operate("insert", "", "1,234", "115/12/01", "新增"));
@@ -77,7 +77,7 @@ namespace tsbReceiptT.Tests
         }
 
         [Fact]
-        public void M4_ChangeOldLine()
+        public void ChangeOldLine()
         {
             Open();
             Assert.Null(Operate("modify", "1", "150", "115/01/05", "改"));
@@ -87,7 +87,7 @@ namespace tsbReceiptT.Tests
         }
 
         [Fact]
-        public void M5_RemoveOldLine()
+        public void RemoveOldLine()
         {
             Open();
             Assert.Null(Operate("delete", "2", "", "", ""));
@@ -97,7 +97,7 @@ namespace tsbReceiptT.Tests
         }
 
         [Fact]
-        public void M6_SaveWritesNewLinesAndRefreshesList()
+        public void SaveWritesNewLinesAndRefreshesList()
         {
             Open();
             Operate("insert", "", "50", "115/12/01", "新一");
@@ -109,7 +109,7 @@ namespace tsbReceiptT.Tests
         }
 
         [Fact]
-        public void M7_DeleteAll()
+        public void DeleteAll()
         {
             Open();
             _site.Post("btnDelete", "全部刪除");
